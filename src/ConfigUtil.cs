@@ -62,8 +62,6 @@ namespace PelsaVik.ShiftSimulator.Utils.Config
             {
                 folderBrowserDialog.SelectedPath = txtFolderPath.Text;
             }
-            // Setting the folder text above raised TextChanged and marked the form dirty, so the
-            // flag is cleared once construction is done.
             IsFormChanged = false;
         }
 
@@ -132,7 +130,7 @@ namespace PelsaVik.ShiftSimulator.Utils.Config
                 if (IsFormChanged)
                 {
                     if (MessageBox.Show(this,
-                            Resources.IDS_CONFIRM_EXIT,
+                            string.Format(Resources.IDS_CONFIRM_EXIT, ApplicationTitle),
                             ApplicationTitle,
                             MessageBoxButtons.YesNo,
                             MessageBoxIcon.Question) == DialogResult.Yes)
@@ -362,7 +360,6 @@ namespace PelsaVik.ShiftSimulator.Utils.Config
 
         private void txtFolderPath_TextChanged(object sender, EventArgs e)
         {
-            IsFormChanged = true;
             _path = txtFolderPath.Text.Trim();
         }
 
