@@ -441,6 +441,7 @@ namespace PelsaVik.ShiftSimulator.Utils.Config
             this.lvDatabases.UseCompatibleStateImageBehavior = false;
             this.lvDatabases.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.lvDatabases_ColumnClick);
             this.lvDatabases.DoubleClick += new System.EventHandler(this.lvDatabases_DoubleClick);
+            this.lvDatabases.DragDrop += new System.Windows.Forms.DragEventHandler(this.lvDatabases_DragDrop);
             // 
             // DatabaseDescription
             // 

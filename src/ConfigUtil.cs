@@ -369,6 +369,14 @@ namespace PelsaVik.ShiftSimulator.Utils.Config
             this.Edit(this, null);
         }
 
+        /// <summary>
+        /// A row dragged to another place changes the order that Finish saves.
+        /// </summary>
+        private void lvDatabases_DragDrop(object sender, DragEventArgs e)
+        {
+            IsFormChanged = true;
+        }
+
         private void rbCryptoTransport_CheckedChanged(object sender, EventArgs e)
         {
             IsFormChanged = true;

@@ -97,7 +97,13 @@ namespace PelsaVik.ShiftSimulator.Utils.Config.Controls
             // Clones are inserted and the originals removed afterwards, because an item cannot sit
             // in the list twice.
             foreach (ListViewItem item in this.SelectedItems)
-                temp.Add(item.Clone());
+            {
+                ListViewItem clone = (ListViewItem)item.Clone();
+                // Mono's Clone keeps the selection, and a selected clone would be removed with
+                // the originals below.
+                clone.Selected = false;
+                temp.Add(clone);
+            }
             // Inserting in reverse at the same index keeps the moved items in their original
             // relative order.
             for (int i = temp.Count - 1; i >= 0; i--)
