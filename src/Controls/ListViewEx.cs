@@ -93,16 +93,15 @@ namespace PelsaVik.ShiftSimulator.Utils.Config.Controls
                 targetIndex++;
 
             // Construct a temporary collection to store the items being moved.
-            ArrayList temp = new ArrayList(this.SelectedItems.Count);
-            // Clones are inserted and the originals removed afterwards, because an item cannot sit
-            // in the list twice.
-            foreach (ListViewItem item in this.SelectedItems)
+            ArrayList temp = new ArrayList(this.SelectedItems);
+            // The moved items themselves are taken out and put back at the target, because an item
+            // cannot sit in the list twice, and Mono still refers to the dragged item after the
+            // drop. Each item taken out above the target moves the target up by one.
+            foreach (ListViewItem item in temp)
             {
-                ListViewItem clone = (ListViewItem)item.Clone();
-                // Mono's Clone keeps the selection, and a selected clone would be removed with
-                // the originals below.
-                clone.Selected = false;
-                temp.Add(clone);
+                if (item.Index < targetIndex)
+                    targetIndex--;
+                this.Items.Remove(item);
             }
             // Inserting in reverse at the same index keeps the moved items in their original
             // relative order.
@@ -111,11 +110,6 @@ namespace PelsaVik.ShiftSimulator.Utils.Config.Controls
                 ListViewItem item = (ListViewItem)temp[i];
                 this.Items.Insert(targetIndex, item);
             }
-
-            // Originals are found by reference, so the earlier inserts shifting their indexes do
-            // not matter.
-            foreach (ListViewItem item in this.SelectedItems)
-                this.Items.Remove(item);
         }
 
         protected override void OnDragOver(DragEventArgs e)
