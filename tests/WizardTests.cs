@@ -42,6 +42,19 @@ namespace PelsaVik.ShiftSimulator.Utils.Config.Tests
         private static string[] SavedDescriptions(string folder) => new Configurator(folder).GetConfigurationList().Select(context => context.DatabaseDescription).ToArray();
 
         [Fact]
+        public void BrowseFillsTheFolderBoxWithTheChosenFolder()
+        {
+            string folder = CopySample();
+            Run(folder, form =>
+            {
+                var path = Get<TextBox>(form, "txtFolderPath");
+                path.Text = Path.Combine(folder, "typed");
+                Answering(Get<Button>(form, "btnSelectPath").PerformClick, OK);
+                Assert.Equal(folder, path.Text);
+            });
+        }
+
+        [Fact]
         public void NextWarnsAndStaysOnStepOneForAMissingFolderOrOneWithoutFiles()
         {
             string folder = CopySample();
