@@ -55,14 +55,30 @@ namespace PelsaVik.ShiftSimulator.Utils.Config.Tests
                     form.Close();
                 }
             };
+            // A dialog that no answer takes within a second fails the test instead of hanging it.
+            var seen = new HashSet<Form>();
+            var watchdog = new Timer { Interval = 1000 };
+            watchdog.Tick += (sender, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    if (!seen.Add(dialog))
+                    {
+                        failure = failure ?? new InvalidOperationException("Unanswered dialog: " + dialog.Text);
+                        dialog.DialogResult = DialogResult.Cancel;
+                    }
+                }
+            };
             Application.Idle += idle;
             Directory.SetCurrentDirectory(folder);
             try
             {
+                watchdog.Start();
                 AppDomain.CurrentDomain.ExecuteAssembly(typeof(ConfigUtil).Assembly.Location);
             }
             finally
             {
+                watchdog.Dispose();
                 Directory.SetCurrentDirectory(directory);
             }
             if (failure != null)
