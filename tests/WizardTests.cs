@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using PelsaVik.ShiftSimulator.Utils.Config.Controls;
 using PelsaVik.ShiftSimulator.Utils.Config.Lib;
@@ -120,6 +121,25 @@ namespace PelsaVik.ShiftSimulator.Utils.Config.Tests
                 Next(form).PerformClick();
                 Assert.True(Shows(form, "pnConfigurations"));
                 Assert.Contains("Reports", Descriptions(form));
+
+                // The row was added while the list was hidden; its header row is still drawn on
+                // screen above the rows, not covered by the list's white background.
+                var list = List(form);
+                for (int i = 0; i < 10; i++)
+                {
+                    // Lets the X server show step 3 before the screen is read.
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+                Rectangle header = list.RectangleToScreen(new Rectangle(0, 0, list.ClientSize.Width, 16));
+                using (var shot = new Bitmap(header.Width, header.Height))
+                {
+                    using (Graphics graphics = Graphics.FromImage(shot))
+                    {
+                        graphics.CopyFromScreen(header.Location, Point.Empty, header.Size);
+                    }
+                    Assert.NotEqual(list.BackColor.ToArgb(), shot.GetPixel(header.Width / 2, header.Height / 2).ToArgb());
+                }
             });
         }
 

@@ -191,6 +191,20 @@ namespace PelsaVik.ShiftSimulator.Utils.Config.Controls
             this.DoDragDrop(cReorder, DragDropEffects.Move);
         }
 
+        protected override void OnParentVisibleChanged(EventArgs e)
+        {
+            base.OnParentVisibleChanged(e);
+
+            // Under Mono, rows added while the list is hidden (Add on the edit step) leave the
+            // header row beneath the rows, so it is neither drawn nor clicked. Laying the list out
+            // again once it shows puts the header back on top.
+            if (Visible)
+            {
+                BeginUpdate();
+                EndUpdate();
+            }
+        }
+
         protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e)
         {
             // Headers keep the system look; only the rows are drawn here.
