@@ -121,7 +121,8 @@ namespace PelsaVik.ShiftSimulator.Utils.Config
 
         /// <summary>
         /// On the database-list step, unsaved changes prompt to save before exit. The application
-        /// exits whether the user answers Yes or No, and also if Finish fails.
+        /// exits when the user answers No, or Yes and Finish saves; a refused or failed save keeps
+        /// it open.
         /// </summary>
         private void Cancel(object sender, EventArgs e)
         {
@@ -136,6 +137,10 @@ namespace PelsaVik.ShiftSimulator.Utils.Config
                             MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         this.Finish(sender, e);
+                        if (IsFormChanged)
+                        {
+                            return;
+                        }
                     }
 
                     Application.Exit();
@@ -603,10 +608,10 @@ namespace PelsaVik.ShiftSimulator.Utils.Config
                     {
                         // Checking path...
                         string message = string.Empty;
-                        // Step Second validates the path and loads the config files. On failure it
-                        // calls GoNextStep backward and returns early, so the button bindings
-                        // below are skipped; the recursive call has already bound the buttons for
-                        // step First.
+                        // Step Second validates the path and, moving forward, loads the config
+                        // files, so Back from step Thrid keeps unsaved edits. On failure it calls
+                        // GoNextStep backward and returns early, so the button bindings below are
+                        // skipped; the recursive call has already bound the buttons for step First.
                         if (_configurator == null)
                         {
                             this._configurator = new Configurator(this._path);
@@ -627,13 +632,14 @@ namespace PelsaVik.ShiftSimulator.Utils.Config
                         {
                             // A configurator built for an earlier path is replaced when the folder
                             // changed, with case ignored, so files from the old folder are not
-                            // reused.
+                            // reused, and the old folder's unsaved changes no longer count.
                             if (!string.Equals(this._path, _configurator.ConfigurationDirectoryPath, StringComparison.InvariantCultureIgnoreCase))
                             {
                                 this._configurator = new Configurator(this._path);
+                                IsFormChanged = false;
                             }
 
-                            if (!FillControlsFromConfigFiles())
+                            if (direction == Direction.Forward && !FillControlsFromConfigFiles())
                             {
                                 this.GoNextStep(Direction.Backward);
                                 return;
@@ -789,8 +795,7 @@ namespace PelsaVik.ShiftSimulator.Utils.Config
         /// <summary>
         /// Reads the service address, database list, colour and security mode from the config files
         /// into the controls. _isLoading stops the change handlers fired here from marking the form
-        /// dirty. It returns false and logs on any exception; in that case _isLoading is left true,
-        /// since the reset runs only on success.
+        /// dirty. It returns false and logs on any exception.
         /// </summary>
         private bool FillControlsFromConfigFiles()
         {
@@ -811,9 +816,9 @@ namespace PelsaVik.ShiftSimulator.Utils.Config
                 }
 
                 List<FilesConfiguration.DatabaseContextConfiguration> list = this._configurator.GetConfigurationList();
+                lvDatabases.Items.Clear();
                 if (!list.IsNullOrEmpty())
                 {
-                    lvDatabases.Items.Clear();
                     ListViewItem item = null;
                     foreach (FilesConfiguration.DatabaseContextConfiguration context in list)
                     {
@@ -854,13 +859,15 @@ namespace PelsaVik.ShiftSimulator.Utils.Config
                         rbCryptoTransport.Checked = true;
                     }
                 }
-
-                _isLoading = false;
             }
             catch (Exception ex)
             {
                 result = false;
                 ErrorHandling.LogException(this, ex);
+            }
+            finally
+            {
+                _isLoading = false;
             }
             return result;
         }

@@ -40,6 +40,17 @@ namespace PelsaVik.ShiftSimulator.Utils.Config.Tests
             List(form).Items.Cast<ListViewItem>().Single(item => item.Text == description).Selected = true;
         }
 
+        private static void AddRow(ConfigUtil form, string description)
+        {
+            Get<Button>(form, "btnFourth").PerformClick();
+            Get<TextBox>(form, "txtDatabaseDescription").Text = description;
+            Get<TextBox>(form, "txtSQLServerName").Text = "sqlserver09";
+            var database = Get<TextBox>(form, "txtDatabaseName");
+            database.Text = "ShiftOld";
+            Call(database, "OnKeyUp", new KeyEventArgs(Keys.D));
+            Next(form).PerformClick();
+        }
+
         private static string[] SavedDescriptions(string folder) => new Configurator(folder).GetConfigurationList().Select(context => context.DatabaseDescription).ToArray();
 
         [Fact]
@@ -95,6 +106,20 @@ namespace PelsaVik.ShiftSimulator.Utils.Config.Tests
                 var color = Get<TextBox>(form, "txtColor");
                 Assert.Equal("3", color.Text);
                 Assert.Equal(Color.Green.ToArgb(), color.BackColor.ToArgb());
+
+                // Another folder, after an unsaved change here, shows its own security mode and
+                // none of this folder's databases.
+                Get<TextBox>(form, "txtIIS").Text = "simhost:9090";
+                string none = Directory.CreateDirectory(Path.Combine(folder, "none")).FullName;
+                File.WriteAllText(Path.Combine(none, Configurator.ProgramConfigFileName), "<configuration />");
+                File.WriteAllText(Path.Combine(none, Configurator.ConnectionsFileName), "<connections />");
+                Get<Button>(form, "btnBack").PerformClick();
+                Get<Button>(form, "btnBack").PerformClick();
+                path.Text = none;
+                Next(form).PerformClick();
+                Assert.True(Get<RadioButton>(form, "rbCryptoNone").Checked);
+                Next(form).PerformClick();
+                Assert.Empty(Descriptions(form));
             });
         }
 
@@ -277,13 +302,7 @@ namespace PelsaVik.ShiftSimulator.Utils.Config.Tests
             Run(folder, form =>
             {
                 ToStepThree(form);
-                Get<Button>(form, "btnFourth").PerformClick();
-                Get<TextBox>(form, "txtDatabaseDescription").Text = " ARCHIVE ";
-                Get<TextBox>(form, "txtSQLServerName").Text = "sqlserver09";
-                var database = Get<TextBox>(form, "txtDatabaseName");
-                database.Text = "ShiftOld";
-                Call(database, "OnKeyUp", new KeyEventArgs(Keys.D));
-                Next(form).PerformClick();
+                AddRow(form, " ARCHIVE ");
 
                 var messages = Answering(Next(form).PerformClick, OK);
                 Assert.Contains("archive", Assert.Single(messages));
@@ -298,6 +317,13 @@ namespace PelsaVik.ShiftSimulator.Utils.Config.Tests
             Run(folder, form =>
             {
                 ToStepThree(form);
+                // A refused save keeps the wizard open with the changes.
+                AddRow(form, "training");
+                Answering(Get<Button>(form, "btnFirst").PerformClick, Yes, OK);
+                Assert.True(form.Visible);
+                Select(form, "training");
+                Answering(Get<Button>(form, "btnFive").PerformClick, Yes);
+
                 Select(form, "Archive");
                 Answering(Get<Button>(form, "btnFive").PerformClick, Yes);
                 var messages = Answering(Get<Button>(form, "btnFirst").PerformClick, Yes, OK);
@@ -312,7 +338,15 @@ namespace PelsaVik.ShiftSimulator.Utils.Config.Tests
         {
             Run(CopySample(), form =>
             {
+                ToStepThree(form);
+                Select(form, "Training");
+                Answering(Get<Button>(form, "btnFive").PerformClick, Yes);
+                Get<Button>(form, "btnBack").PerformClick();
+                Assert.True(Shows(form, "pnEncryption"));
                 Next(form).PerformClick();
+                Assert.Equal(new[] { "Archive", "Production" }, Descriptions(form));
+
+                Get<Button>(form, "btnBack").PerformClick();
                 Get<Button>(form, "btnBack").PerformClick();
                 Assert.True(Shows(form, "pnPath"));
                 Next(form).PerformClick();

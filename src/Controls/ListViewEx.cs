@@ -169,7 +169,6 @@ namespace PelsaVik.ShiftSimulator.Utils.Config.Controls
             if (SetEffect(e))
                 return;
 
-            base.OnDragEnter(e);
             if ((string)e.Data.GetData(cReorder.GetType()) == cReorder)
             {
                 e.Effect = DragDropEffects.Move;
