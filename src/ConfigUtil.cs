@@ -283,14 +283,14 @@ namespace PelsaVik.ShiftSimulator.Utils.Config
                 {
                     // The duplicate check compares trimmed, lower-cased descriptions, so "Main"
                     // and " main " clash even though the list shows them differently.
-                    var message = configurations.Select(contx => contx.DatabaseDescription.Trim().ToLower())
+                    var duplicateDescription = configurations.Select(context => context.DatabaseDescription.Trim().ToLower())
                         .GroupBy(n => n)
                         .Where(duplicate => duplicate.Count() > 1)
                         .Select(duplicate => duplicate.Last()).FirstOrDefault();
 
-                    if (!message.IsNullOrEmpty())
+                    if (!duplicateDescription.IsNullOrEmpty())
                     {
-                        MessageBox.Show(this, string.Format(Resources.IDS_DUPLICATE_ERROR_MESSAGE, message), ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(this, string.Format(Resources.IDS_DUPLICATE_ERROR_MESSAGE, duplicateDescription), ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
                 }
@@ -745,8 +745,8 @@ namespace PelsaVik.ShiftSimulator.Utils.Config
             lblFirstStepDescr.Text = string.Format(Resources.IDS_PROGRAM_DESCR, ApplicationTitle, Resources.IDS_SHIFTSIMULATOR);
             lblPath.Text = string.Format(Resources.IDS_SELECT_PATH, Resources.IDS_SHIFTSIMULATOR);
 
-            var assembly = (AssemblyCopyrightAttribute)Assembly.GetEntryAssembly().GetCustomAttributes(typeof(AssemblyCopyrightAttribute), true).First();
-            lblCopyright.Text = assembly.Copyright;
+            var copyright = (AssemblyCopyrightAttribute)Assembly.GetEntryAssembly().GetCustomAttributes(typeof(AssemblyCopyrightAttribute), true).First();
+            lblCopyright.Text = copyright.Copyright;
             this.Text = ApplicationTitle;
             lblIIS.Text = Resources.IDS_IIS_DESCRIPTION;
 
