@@ -85,13 +85,13 @@ namespace PelsaVik.ShiftSimulator.Utils.Config
                         // The form's BackColor carries the colour briefly and is restored after
                         // the loop.
                         this.BackColor = Color.FromArgb(this._colors[currentIndex - 1]);
-                        var tb = new ColorControl(BackColor, currentIndex.ToString()) 
+                        var colorControl = new ColorControl(BackColor, currentIndex.ToString()) 
                         {
                             Dock = DockStyle.Fill
                         };
-                        tb.ColorSelected += this.tb_ColorSelected;
+                        colorControl.ColorSelected += this.ColorControl_ColorSelected;
 
-                        this.tblColors.Controls.Add(tb, j, i);
+                        this.tblColors.Controls.Add(colorControl, j, i);
                     }
 
                     currentIndex++;
@@ -111,7 +111,7 @@ namespace PelsaVik.ShiftSimulator.Utils.Config
             }
         }
 
-        private void tb_ColorSelected(ColorControl sender)
+        private void ColorControl_ColorSelected(ColorControl sender)
         {
             if (sender != null)
             {
